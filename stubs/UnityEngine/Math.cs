@@ -47,11 +47,10 @@ namespace UnityEngine
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
 
+	// Nothing is drawn, so a rectangle keeps nothing.
 	public struct Rect
 	{
-		public float x, y, width, height;
-
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 
 	public static class Mathf
