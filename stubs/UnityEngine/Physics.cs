@@ -87,8 +87,10 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit ();
 			foreach (BoxCollider box in Engine.Boxes ()) {
+				if ((layerMask & 1 << box.gameObject.layer) == 0)
+					continue;
 				float distance = box.Enter (ray);
-				if ((layerMask & 1 << box.gameObject.layer) != 0 && distance >= 0 && distance <= maxDistance) {
+				if (distance >= 0 && distance <= maxDistance) {
 					maxDistance = distance;
 					hitInfo.collider = box;
 					hitInfo.point = ray.origin + ray.direction * distance;
