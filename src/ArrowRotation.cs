@@ -104,11 +104,11 @@ public class ArrowRotation : MonoBehaviour
 
 	void CustomRot(){
 
-		// Stops when the head matches the placed y angle. With no match, Count rotations bring the
-		// list back to its starting order.
+		// Stops when the head matches the placed y angle, rounded to a whole degree. With no match,
+		// Count rotations bring the list back to its starting order.
 		for (int i=1; i<=angles.Count; i++) {
 			LinkedListNode<int> aux=angles.First;
-			if((int)aux.Value==transform.eulerAngles.y){
+			if((int)aux.Value==Mathf.RoundToInt(transform.eulerAngles.y)%360){
 				break;
 			}
 			angles.RemoveFirst();

@@ -106,7 +106,7 @@ public class PeopleMovement : MonoBehaviour
     {
         if (other.gameObject.name == "ArrowSignMesh")
         {
-            if (_hasChange == false && state != 4)
+            if (_hasChange == false && state != 4 && state != 0)
             {
                 endMarker = new Vector3(-1.0f, -1.0f, -1.0f);
                 state = 2;

@@ -16,12 +16,12 @@ public class TouchInput : MonoBehaviour
 				// previous is set only at Began, so every Moved frame compares against the touch
 				// start.
 				previous = Input.GetTouch(0).position;
+				touchDelta = 0.0f;
 			}
 			if(Input.GetTouch(0).phase==TouchPhase.Moved){
 				current = Input.GetTouch(0).position;
-				// Compares distances from the bottom-left screen origin, not the drag length.
-				// Moving right or up grows the magnitude, left or down shrinks it.
-				touchDelta = current.magnitude - previous.magnitude;	
+				// The drag along its longer axis: right or up is positive, left or down negative.
+				touchDelta = Mathf.Abs( current.x - previous.x) > Mathf.Abs ( current.y - previous.y) ? current.x - previous.x : current.y - previous.y;
 				if(Mathf.Abs(touchDelta)> iComfort){
 					if(touchDelta<0.0f){
 						if( Mathf.Abs( current.x - previous.x) > Mathf.Abs ( current.y - previous.y)){
@@ -41,8 +41,6 @@ public class TouchInput : MonoBehaviour
 					}
 				}
 			}
-			// touchDelta keeps its value from the last Moved frame, which may belong to an earlier
-			// touch.
 			if(Input.GetTouch(0).phase==TouchPhase.Ended && Mathf.Abs(touchDelta)<iComfort) {
 				ScreenPrinter.Print("TAP");
 			}	

@@ -53,6 +53,8 @@ public class GameTests
 		Open ();
 		foreach (GameObject sign in GameObject.FindGameObjectsWithTag ("Arrow"))
 			sign.GetComponent<ArrowRotation> ().checkRotTime = 3;
+		// A placed heading may read back a hair off the allowed one.
+		GameObject.FindGameObjectsWithTag ("Arrow") [0].transform.eulerAngles = new Vector3 (0, 89.99999f, 0);
 		Do ("wait 0.1");
 		Assert.Equal (new[] { 90f, 180, 0 }, new[] { Heading (0), Heading (1), Heading (2) });
 		Do ("click" + SignA);
@@ -144,9 +146,10 @@ public class GameTests
 		Do ("click" + PlayButton, "wait 0.5");
 		Assert.Equal (new[] { 3f, 5 }, new[] { Find ("Play").position.y, Find ("Pause").position.y });
 		Assert.Equal (3, Find ("Play").GetComponent<Renderer> ().material.GetFloat ("_RimPower"));
-		Do ("key escape", "wait 0.1");
+		Do ("wait 0.7", "key escape", "wait 0.1");
 		Vector3 paused = Find ("People").position;
-		Do ("wait 1");
+		// Paused inside sign A's trigger, with the sign pulsing under the mouse.
+		Do ("mouse 124 345", "wait 1");
 		Assert.Equal (paused, Find ("People").position);
 		Assert.Equal (new[] { 5f, 3 }, new[] { Find ("Play").position.y, Find ("Pause").position.y });
 		Do ("key space", "wait 0.1");
@@ -213,11 +216,14 @@ public class GameTests
 	[InlineData ("200 240", "IZQUIERDA")]
 	[InlineData ("400 440", "ARRIBA")]
 	[InlineData ("400 40", "ABAJO")]
-	public void TouchPrintsItsSwipeOrTap (string to, string shown)
+	[InlineData ("160 440", "DERECHA", "100 470")]
+	public void TouchPrintsItsSwipeOrTap (string to, string shown, string from = "400 240")
 	{
 		Open ();
-		Do ("touch 400 240", "touch " + to, "lift");
+		Do ("touch " + from, "touch " + to, "lift");
 		Assert.Equal (new[] { shown }, GUI.labels);
+		Do ("touch " + from, "lift");
+		Assert.Equal (new[] { "TAP" }, GUI.labels);
 	}
 
 	[Fact]

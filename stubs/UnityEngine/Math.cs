@@ -58,6 +58,7 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs (float f) { return Math.Abs (f); }
+		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 		public static float Clamp01 (float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
 	}
 
