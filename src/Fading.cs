@@ -27,8 +27,8 @@ public class Fading : MonoBehaviour
     public float BeginFade(int direction)
     { 
         fadeDir = direction;
-        // The return value is fadeSpeed itself.
-        return (fadeSpeed);
+        // The return value is the time a full fade takes, in seconds.
+        return (1 / fadeSpeed);
     }
 
     void OnLevelWasLoaded(int lvl)

@@ -35,8 +35,8 @@ public class QuitOver : MonoBehaviour
 
     IEnumerator Quitando()
     {
-        // The value BeginFade returns (fadeSpeed) is used as the wait in seconds before the ad and
-        // level change.
+        // The value BeginFade returns (the fade's time) is used as the wait in seconds before the ad
+        // and level change.
         float fadeTime = transform.parent.gameObject.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
         gs.MostrarAd();

@@ -35,8 +35,8 @@ public class ReloadOver : MonoBehaviour
 
     IEnumerator Recargando()
     {
-        // Waits the value BeginFade returns (fadeSpeed) in seconds, then shows the ad and reloads
-        // the current level.
+        // Waits the value BeginFade returns (the fade's time) in seconds, then shows the ad and
+        // reloads the current level.
         float fadeTime = transform.parent.gameObject.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
         gs.MostrarAd();

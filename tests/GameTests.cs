@@ -164,11 +164,11 @@ public class GameTests
 		Assert.Equal (2, Find ("Reload").GetComponent<Renderer> ().material.GetFloat ("_RimPower"));
 		Do ("key space", "wait 1", Reload, "wait 0.5");
 		Assert.Equal (3, Find ("Reload").position.y);
-		Do ("wait 0.5");
+		Do ("wait 0.8");
 		Assert.Equal (new Vector3 (-6, 0, -4), Find ("People").position);
 		Do (Quit, "wait 0.5");
 		Assert.Equal (1, Application.loadedLevel);
-		Do ("wait 0.5");
+		Do ("wait 0.8");
 		Assert.Equal (0, Application.loadedLevel);
 	}
 
@@ -230,7 +230,7 @@ public class GameTests
 	public void EveryLevelRequestsAnInterstitialShownBeforeItIsLeft ()
 	{
 		Open ();
-		Assert.Equal ("interstitial ad shown\ninterstitial ad shown\n", Printed (Reload, "wait 1", Quit, "wait 1"));
+		Assert.Equal ("interstitial ad shown\ninterstitial ad shown\n", Printed (Reload, "wait 1.3", Quit, "wait 1.3"));
 	}
 
 	[Fact]
