@@ -108,7 +108,7 @@ public class ArrowRotation : MonoBehaviour
 		// Count rotations bring the list back to its starting order.
 		for (int i=1; i<=angles.Count; i++) {
 			LinkedListNode<int> aux=angles.First;
-			if((int)aux.Value==Mathf.RoundToInt(transform.eulerAngles.y)%360){
+			if(aux.Value==Mathf.RoundToInt(transform.eulerAngles.y)%360){
 				break;
 			}
 			angles.RemoveFirst();

@@ -38,7 +38,7 @@ public class CameraMovement : MonoBehaviour {
 			transform.Translate( -move, Space.Self);  
 		}
 
-		Vector3 newPoss = new Vector3 (); ;
+		Vector3 newPoss = new Vector3 ();
 		// Clamps to ±boundsX and ±boundsZ around the start point, e.g. initX 3 and boundsX 5 keep
 		// x within -2..8.
 		if (transform.position.x > initX + boundsX) {

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public class PeopleMovement : MonoBehaviour
 {
@@ -39,7 +37,7 @@ public class PeopleMovement : MonoBehaviour
                 RaycastHit hit;
 
                 // With no sign ahead, state 1 simply retries next frame.
-                if (Physics.Raycast(transform.position, transform.forward, out hit, Mathf.Infinity, (int)mask))
+                if (Physics.Raycast(transform.position, transform.forward, out hit, Mathf.Infinity, mask))
                 {
                     startMarker = new Vector3(transform.position.x, 0, transform.position.z);
                     endMarker = new Vector3(hit.point.x, 0, hit.point.z);
@@ -85,7 +83,7 @@ public class PeopleMovement : MonoBehaviour
                     }
                     else if (state == 3)
                     {
-                        transform.eulerAngles = new Vector3(0, (float)arrow.GetComponent<ArrowRotation>().RotAngle(), 0);
+                        transform.eulerAngles = new Vector3(0, arrow.GetComponent<ArrowRotation>().RotAngle(), 0);
                         state = 1;
                     }
                 }
