@@ -182,14 +182,14 @@ public class GameState : MonoBehaviour {
 			if(curLvl < (Application.levelCount -1)){
 				curLvl++;
 
-				string maxLvlChanged;
+				string curLvlChanged;
 
-				if(curLvl<10){	maxLvlChanged =  "00"+curLvl.ToString();		}
-				else{			maxLvlChanged =  "0"+curLvl.ToString();			}
+				if(curLvl<10){	curLvlChanged =  "00"+curLvl.ToString();		}
+				else{			curLvlChanged =  "0"+curLvl.ToString();			}
 
-				PlayerPrefs.SetString("CurrentLvl",maxLvlChanged);
+				PlayerPrefs.SetString("CurrentLvl",curLvlChanged);
 				// The padded string is also the scene name passed to LoadLevel.
-				StartCoroutine(LoadNext(maxLvlChanged));
+				StartCoroutine(LoadNext(curLvlChanged));
 			}
 			PlayerPrefs.Save ();
 		}
